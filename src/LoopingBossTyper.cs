@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The loops boss quiz for "NecroBoss". Its questions are not part of
+/// this code, only its skip is.
+/// </summary>
+public class LoopingBossTyper : MonoBehaviour
+{
+    public void OnSkipButtonClick()
+    {
+        // The skip costs the turn and reloads the battle scene the player is in.
+        BattleSystem.playerSkippedTurn = true;
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+    }
+}
