@@ -27,7 +27,7 @@ public class GameTests
         Assert.Equal("Successful!", screen["sample"]);
         Assert.Equal(1, Typer.isCorrect);
         Assert.Equal("BattleScene", SceneManager.requestedScene);
-        Assert.Contains("\"Broccoli\"", screen.Reload(typeof(Typer))["syntaxToTypeOutput"]);
+        Assert.Contains("\"Broccoli\"", screen.Reload()["syntaxToTypeOutput"]);
     }
 
     [Fact]
@@ -63,10 +63,11 @@ public class GameTests
     [Fact]
     public void StringQuiz_SkipCostsTurnAndMovesOn()
     {
-        new BattleScreen("NPC", "BattleScene", typeof(Typer)).Click("SkipUniversalOnClick");
+        var screen = new BattleScreen("NPC", "BattleScene", typeof(Typer));
+        screen.Click("SkipUniversalOnClick");
 
         Assert.True(BattleSystem.playerSkippedTurn);
-        Assert.Contains("\"Broccoli\"", new BattleScreen("NPC", SceneManager.requestedScene, typeof(Typer))["syntaxToTypeOutput"]);
+        Assert.Contains("\"Broccoli\"", screen.Reload()["syntaxToTypeOutput"]);
     }
 
     [Fact]
@@ -79,7 +80,7 @@ public class GameTests
         Assert.Equal("Correct!", screen["sample"]);
         Assert.Equal(1, TyperLoop.isCorrect);
         Assert.Equal("BattleScene7", SceneManager.requestedScene);
-        Assert.Contains("for (int i = 5; i > 0; i--)", screen.Reload(typeof(TyperLoop))["syntaxToTypeOutput"]);
+        Assert.Contains("for (int i = 5; i > 0; i--)", screen.Reload()["syntaxToTypeOutput"]);
     }
 
     [Fact]

@@ -5,21 +5,33 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-// Plays the engine's part for the tests: builds a battle screen as its scene would, then runs its frames.
-class BattleScreen
+/// <summary>
+/// Plays the engine's part for one battle screen: builds it in code as its scene would (the quizzes,
+/// Skip and WorldButtons on one object, four Text objects wired to their fields by name), runs Start,
+/// then runs frames of keys and button clicks.
+/// </summary>
+public class BattleScreen
 {
     public readonly GameObject gameObject = new GameObject("Battle");
+    private readonly Type[] quizzes;
     private readonly Dictionary<string, Text> texts = new Dictionary<string, Text>();
+    private readonly Dictionary<string, string> shown = new Dictionary<string, string>();
 
     public BattleScreen(string npcHIT, string scene, params Type[] quizzes)
     {
+        this.quizzes = quizzes;
         DialogueTrigger.npcHIT = npcHIT;
         SceneManager.LoadScene(scene);
         SceneManager.requestedScene = null;
-        var components = new List<Component>();
-        foreach (Type type in quizzes)
+        foreach (string textField in new[] { "syntaxToTypeOutput", "playerInputOutput", "displayMistakesOutput", "sample" })
         {
-            components.Add(gameObject.AddComponent(type));
+            texts[textField] = new GameObject(textField).AddComponent<Text>();
+            shown[textField] = string.Empty;
+        }
+        var components = new List<Component>();
+        foreach (Type quiz in quizzes)
+        {
+            components.Add(gameObject.AddComponent(quiz));
         }
         components.Add(gameObject.AddComponent<Skip>());
         components.Add(gameObject.AddComponent<WorldButtons>());
@@ -33,10 +45,6 @@ class BattleScreen
                 }
                 else if (field.FieldType == typeof(Text))
                 {
-                    if (!texts.ContainsKey(field.Name))
-                    {
-                        texts[field.Name] = new GameObject(field.Name).AddComponent<Text>();
-                    }
                     field.SetValue(component, texts[field.Name]);
                 }
             }
@@ -48,7 +56,9 @@ class BattleScreen
 
     public T Get<T>() => gameObject.GetComponent<T>();
 
-    // One key a frame; "\b" presses Backspace.
+    /// <summary>
+    /// One key a frame; "\b" presses Backspace, as the engine reports it.
+    /// </summary>
     public void Type(string keys)
     {
         foreach (char key in keys)
@@ -71,6 +81,25 @@ class BattleScreen
 
     public void Click(string method) => gameObject.SendMessage(method);
 
-    // The scene a script loaded, built anew with the static state carried over.
-    public BattleScreen Reload(params Type[] quizzes) => new BattleScreen(DialogueTrigger.npcHIT, SceneManager.requestedScene, quizzes);
+    /// <summary>
+    /// The battle scene a script loaded, built anew with the static state carried over.
+    /// </summary>
+    public BattleScreen Reload() => new BattleScreen(DialogueTrigger.npcHIT, SceneManager.requestedScene, quizzes);
+
+    /// <summary>
+    /// The texts that changed since the last call, as "[fieldName] text".
+    /// </summary>
+    public List<string> Changes()
+    {
+        var changes = new List<string>();
+        foreach (KeyValuePair<string, Text> text in texts)
+        {
+            if (shown[text.Key] != text.Value.text)
+            {
+                shown[text.Key] = text.Value.text;
+                changes.Add($"[{text.Key}] {text.Value.text}");
+            }
+        }
+        return changes;
+    }
 }
