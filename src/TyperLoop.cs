@@ -76,13 +76,13 @@ public class TyperLoop : MonoBehaviour
         }
     }
     /// <summary>
-    /// Re-runs on every scene load, which also refills skips to 2 each time this scene is entered.
+    /// Re-runs on every scene load; the skips left carry over, since only a new encounter refills
+    /// them.
     /// </summary>
     private void Start()
     {
         isCorrect = 0;
 
-        ResetSkips();
         UpdateSkipDisplay();
         Debug.Log("npcHIT: " + DialogueTrigger.npcHIT);
         if (DialogueTrigger.npcHIT == "Cult1")

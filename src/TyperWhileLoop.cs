@@ -70,7 +70,6 @@ public class TyperWhileLoop : MonoBehaviour
     private void Start()
     {
         isCorrect = 0;
-        ResetSkips();
         UpdateSkipDisplay();
         // Set the initial code for the first question
         if(DialogueTrigger.npcHIT == "Cult2")
@@ -121,7 +120,7 @@ public class TyperWhileLoop : MonoBehaviour
         {
             return "Fill the blank code:\npublic class Main {\n    public static void main(String[] args) {\n        int LargeAmount = 10;\n" +
                 "        int NewCounter = 1; " +
-                "        ______________ {\n        System.out.println(AmountNum);\n        LargeAmount--;   " +
+                "        ______________ {\n        System.out.println(LargeAmount);\n        LargeAmount--;   " +
                 "//the number must count 10 to 1 " +
                 "        }\n    }}";
         }
@@ -197,7 +196,7 @@ public class TyperWhileLoop : MonoBehaviour
                 // "(New)?" with IgnoreCase accepts either counter or Newcounter.
                 return @"while\s*\(\s*AmountNum\s*<=\s*(New)?counter\s*\)";
             case 4:
-                return @"while\s*\(\s*LargeAmounts\s*<=\s*NewCounter\s*\)";
+                return @"while\s*\(\s*LargeAmount\s*>=\s*NewCounter\s*\)";
             default:
                 return string.Empty;
         }

@@ -104,20 +104,22 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData(typeof(TyperLoop))]
-    [InlineData(typeof(TyperWhileLoop))]
-    public void LoopQuizzes_TwoSkipsThenNoMore(System.Type quiz)
+    [InlineData("Cult1", "BattleScene7", typeof(TyperLoop))]
+    [InlineData("Cult2", "BattleScene8", typeof(TyperLoop), typeof(TyperWhileLoop))]
+    public void LoopQuizzes_TwoSkipsABattleThenNoMore(string encounter, string scene, params System.Type[] quizzes)
     {
-        var screen = new BattleScreen("NPC", "BattleScene", quiz);
-        Assert.Equal("Remaining skips: 2", screen["displayMistakesOutput"]);
-        screen.Click("OnSkipButtonClick");
-        screen.Click("OnSkipButtonClick");
-        Assert.Equal("Remaining skips: 0", screen["displayMistakesOutput"]);
+        var screen = new BattleScreen(encounter, scene, quizzes);
+        screen.Click("SkipUniversalOnClick");
+        screen = screen.Reload();
+        Assert.Equal("Remaining skips: 1", screen["displayMistakesOutput"]);
+        screen.Click("SkipUniversalOnClick");
+        screen = screen.Reload();
         string prompt = screen["syntaxToTypeOutput"];
 
-        screen.Click("OnSkipButtonClick");
+        screen.Click("SkipUniversalOnClick");
         Assert.Equal("No more skips remaining!", screen["displayMistakesOutput"]);
         Assert.Equal(prompt, screen["syntaxToTypeOutput"]);
+        Assert.Null(SceneManager.requestedScene);
     }
 
     [Fact]
@@ -132,6 +134,25 @@ public class GameTests
         Assert.Equal("", screen["playerInputOutput"]);
         Assert.Equal(1, TyperWhileLoop.isCorrect);
         Assert.Equal("BattleScene8", SceneManager.requestedScene);
+    }
+
+    [Fact]
+    public void WhileLoopQuiz_LastQuestionTakesItsAnswerAndHandsTheKeysBack()
+    {
+        var screen = new BattleScreen("Cult2", "BattleScene8", typeof(TyperLoop), typeof(TyperWhileLoop));
+        foreach (string answer in new[] { "while (y > 0) CHARGE y--;", "enemy hit, enemy hit, enemy dead",
+            "manaleft >= 0", "while (AmountNum <= Newcounter)" })
+        {
+            screen.Type(answer);
+            screen.Enter();
+            screen = screen.Reload();
+        }
+        Assert.Contains("System.out.println(LargeAmount);", screen["syntaxToTypeOutput"]);
+        screen.Type("while (LargeAmount >= NewCounter)");
+        screen.Enter();
+
+        Assert.StartsWith("<color=#00FF00>", screen["sample"]);
+        Assert.True(screen.Reload().Get<TyperLoop>().enabled);
     }
 
     [Fact]
