@@ -167,8 +167,8 @@ public class Typer : MonoBehaviour
                 // The expected answer is the literal variable names separated by whitespace.
                 return @"^\s*person1\s+person2\s*$";
             default:
-                // An empty pattern matches any input, so an index past 4 accepts every submission.
-                return string.Empty;
+                // Never matches, so an index past 4 accepts no submission.
+                return @"(?!)";
         }
     }
     private void Update()

@@ -127,9 +127,12 @@ public class TyperWhileLoop : MonoBehaviour
         else
         {
             Debug.Log("Typer While Unknown Q");
-            // typerLoop is assigned only in Start for "Cult2", so this line depends on that branch
-            // having run.
-            typerLoop.enabled = true;
+            // typerLoop is assigned only in Start for "Cult2"; away from it there is no quiz to hand
+            // the keys back to.
+            if (typerLoop != null)
+            {
+                typerLoop.enabled = true;
+            }
             return "Unknown question.";
         }
     }
@@ -198,7 +201,8 @@ public class TyperWhileLoop : MonoBehaviour
             case 4:
                 return @"while\s*\(\s*LargeAmount\s*>=\s*NewCounter\s*\)";
             default:
-                return string.Empty;
+                // Never matches, so past the last question no answer counts as correct.
+                return @"(?!)";
         }
     }
     private void SubmitAnswer()

@@ -136,23 +136,46 @@ public class GameTests
         Assert.Equal("BattleScene8", SceneManager.requestedScene);
     }
 
+    private static readonly string[] whileLoopAnswers = { "while (y > 0) CHARGE y--;",
+        "enemy hit, enemy hit, enemy dead", "manaleft >= 0", "while (AmountNum <= Newcounter)",
+        "while (LargeAmount >= NewCounter)" };
+
     [Fact]
     public void WhileLoopQuiz_LastQuestionTakesItsAnswerAndHandsTheKeysBack()
     {
         var screen = new BattleScreen("Cult2", "BattleScene8", typeof(TyperLoop), typeof(TyperWhileLoop));
-        foreach (string answer in new[] { "while (y > 0) CHARGE y--;", "enemy hit, enemy hit, enemy dead",
-            "manaleft >= 0", "while (AmountNum <= Newcounter)" })
+        for (int question = 0; question < 4; question++)
         {
-            screen.Type(answer);
+            screen.Type(whileLoopAnswers[question]);
             screen.Enter();
             screen = screen.Reload();
         }
         Assert.Contains("System.out.println(LargeAmount);", screen["syntaxToTypeOutput"]);
-        screen.Type("while (LargeAmount >= NewCounter)");
+        screen.Type(whileLoopAnswers[4]);
         screen.Enter();
 
         Assert.StartsWith("<color=#00FF00>", screen["sample"]);
-        Assert.True(screen.Reload().Get<TyperLoop>().enabled);
+        screen = screen.Reload();
+        Assert.True(screen.Get<TyperLoop>().enabled);
+
+        SceneManager.requestedScene = null;
+        screen.Type("anything");
+        screen.Enter();
+        Assert.Equal(0, TyperWhileLoop.isCorrect);
+        Assert.Null(SceneManager.requestedScene);
+    }
+
+    [Fact]
+    public void WhileLoopQuiz_AwayFromBattle_EndsOnUnknownQuestion()
+    {
+        var screen = new BattleScreen("NPC", "BattleScene", typeof(TyperWhileLoop));
+        foreach (string answer in whileLoopAnswers)
+        {
+            screen.Type(answer);
+            screen.Enter();
+        }
+        Assert.Equal("Unknown question.", screen["syntaxToTypeOutput"]);
+        Assert.Null(SceneManager.requestedScene);
     }
 
     [Fact]
