@@ -158,7 +158,6 @@ public class GameTests
         screen = screen.Reload();
         Assert.True(screen.Get<TyperLoop>().enabled);
 
-        SceneManager.requestedScene = null;
         screen.Type("anything");
         screen.Enter();
         Assert.Equal(0, TyperWhileLoop.isCorrect);
